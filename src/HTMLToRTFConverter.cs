@@ -69,13 +69,14 @@ namespace NSHTMLToRTFConverter
         public string ConvertHtmlToRtf(string inputString)
         {
             string Result = "";
+            WebBrowser webBrowser = null;
             // Every failure, including a null input, is swallowed and gives an empty result.
             try
             {
                 string actualHtmlString = GetActualHTMLStringFromInputString(inputString);
                 if (!string.IsNullOrEmpty(actualHtmlString))
                 {
-                    WebBrowser webBrowser = new WebBrowser();
+                    webBrowser = new WebBrowser();
                     if (webBrowser != null)
                     {
                         webBrowser.ScriptErrorsSuppressed = true;
@@ -98,22 +99,37 @@ namespace NSHTMLToRTFConverter
                     bool copyStatus = CopyClipBoardData(out newClipboardDataObject);
                     if (copyStatus)
                     {
-                        webBrowser.Document.ExecCommand("SelectAll", false, null);
-                        webBrowser.Document.ExecCommand("Copy", false, null);
-                        // Only an RTF format produced by the copy is read; otherwise Result stays
-                        // empty but the clipboard is still restored.
-                        if (Clipboard.ContainsText(TextDataFormat.Rtf))
+                        try
                         {
-                            Result = (string)Clipboard.GetData(DataFormats.Rtf);
+                            webBrowser.Document.ExecCommand("SelectAll", false, null);
+                            webBrowser.Document.ExecCommand("Copy", false, null);
+                            // Only an RTF format produced by the copy is read; otherwise Result stays
+                            // empty but the clipboard is still restored.
+                            if (Clipboard.ContainsText(TextDataFormat.Rtf))
+                            {
+                                Result = (string)Clipboard.GetData(DataFormats.Rtf);
+                            }
                         }
-                        // Passing true keeps the restored data on the clipboard after this process
-                        // exits.
-                        Clipboard.SetDataObject(newClipboardDataObject, true);
+                        finally
+                        {
+                            // Restored even when the select-all, copy or read above throws.
+                            // Passing true keeps the restored data on the clipboard after this process
+                            // exits.
+                            Clipboard.SetDataObject(newClipboardDataObject, true);
+                        }
                     }
                 }
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                // The browser holds native resources; release them on every path.
+                if (webBrowser != null)
+                {
+                    webBrowser.Dispose();
+                }
             }
             return Result;
         }
