@@ -51,8 +51,8 @@ namespace NSHTMLToRTFConverter
             {
                 // Any body containing "imgrefurl" anywhere, even before the html tag, yields an
                 // empty string and therefore an empty conversion.
-                int VAIdIndex = inputString.IndexOf("imgrefurl", StringComparison.OrdinalIgnoreCase);
-                if (VAIdIndex < 0)
+                int imgRefUrlIndex = inputString.IndexOf("imgrefurl", StringComparison.OrdinalIgnoreCase);
+                if (imgRefUrlIndex < 0)
                 {
                     // Everything from the first "<html" onward is kept; text before it is dropped.
                     htmlString = inputString.Substring(htmlStringStartIndex);
